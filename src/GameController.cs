@@ -209,6 +209,8 @@ public class GameController : MonoBehaviour {
 
 		}
 
+		enemyKilled = enemyTotalInThisMission - GameObject.FindGameObjectsWithTag("EnemyRoot").Length;
+
 		// Runs every frame once no enemy is left, so Invoke is queued again each frame;
 		// AllEnemiesDead only sets a flag, so the repeats do no harm.
 		if(GameObject.FindGameObjectsWithTag("EnemyRoot").Length <= 0){
