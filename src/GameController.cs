@@ -97,6 +97,7 @@ public class GameController : MonoBehaviour {
 		healthBar = GameObject.Find ("HealthBar");
 		Sniper = GameObject.Find("Player");
 		controlsScript = Sniper.GetComponent<FPSInputController>();
+		ActionCameraGO = GameObject.Find("ActionCamera");
 		// Environment sounds are only switched on when the stored setting is exactly "True"; any
 		// other value, or a missing key, leaves them as set in the scene.
 		if(PlayerPrefs.GetString("SoundOn")=="True")
@@ -220,7 +221,7 @@ public class GameController : MonoBehaviour {
 			}
 			// Level9 takes the prisoner path below, where completion also needs
 			// PrisonerAI.lockBroken.
-			if(Application.loadedLevelName != "Level9"){
+			if(Application.loadedLevelName != "Level9" || PrisonerAI.lockBroken){
 				Invoke("AllEnemiesDead",2f);
 			}
 			healthHandlerGO.SetActive(false);
@@ -264,8 +265,7 @@ public class GameController : MonoBehaviour {
 			if(GameObject.Find ("OnScreenBloodEffect")){
 				GameObject.Find ("OnScreenBloodEffect").SetActive(false);
 			}
-			// isMissionComplete is set by AllEnemiesDead, which Level9 never queues, so this
-			// branch depends on something else setting it.
+			// isMissionComplete is set by AllEnemiesDead, queued above once the lock is broken.
 			if(isMissionComplete == true && isPause == false && isGameOver == false){
 				controlsScript.enabled = false;
 				GamePlayCanvas.SetActive (false);

@@ -162,7 +162,7 @@ namespace UnityEngine
 
 		static void LoadNow(string name)
 		{
-			foreach (GameObject g in scene) Remove(g, false);
+			foreach (GameObject g in scene.ToList()) Remove(g, false);
 			scene.Clear();
 			destroyQueue.Clear();
 			invokes.Clear();

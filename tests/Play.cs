@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 static class Play
 {
-	public static GameController Start(string level = "Level1")
+	public static GameController Start(string level = "Level1", System.Action settings = null)
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
@@ -17,6 +17,7 @@ static class Play
 		PrisonerAI.lockBroken = false;
 		Level.Register();
 		Level.PlayerSettings();
+		settings?.Invoke();
 		Host.Load(level);
 		Host.Frame();
 		return GameObject.Find("GameController").GetComponent<GameController>();
@@ -33,6 +34,11 @@ static class Play
 	{
 		AS_Bullet bullet = new GameObject("Bullet").AddComponent<AS_Bullet>();
 		part.GetComponent<Hit_Body>().OnHit(new RaycastHit { point = part.transform.position }, bullet);
+	}
+
+	public static RectTransform Bar(string name)
+	{
+		return GameObject.Find(name).GetComponent<RectTransform>();
 	}
 
 	public static string Text(GameObject label)
