@@ -118,6 +118,7 @@ public static class Level
 		Make("DrivingSoldier");
 
 		GameObject deadBody = Make("DeadBody", null, true, typeof(RandomDeathAnims), typeof(Animation));
+		deadBody.tag = "DeadBody";
 		deadBody.GetComponent<RandomDeathAnims>().deathAnims = new[] { Clip("Death0"), Clip("Death1"), Clip("SittingDeath"), Clip("StandingDeath") };
 		Host.MakePrefab(deadBody);
 		for (int i = 0; i < Enemies; i++)
@@ -125,6 +126,7 @@ public static class Level
 			GameObject enemy = Make("Enemy" + i, null, true, typeof(Hit_Body), typeof(Status), typeof(Animation));
 			enemy.tag = "EnemyRoot";
 			enemy.transform.position = new Vector3(10 * i, 0, 50);
+			enemy.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 			enemy.GetComponent<Hit_Body>().deadBodyPrefab = deadBody;
 			enemy.GetComponent<Hit_Body>().VPs = new[] { voice };
 			Make("Body", enemy, true, typeof(Hit_Body)).tag = "Enemy";
