@@ -23,6 +23,15 @@ static class Play
 		return GameObject.Find("GameController").GetComponent<GameController>();
 	}
 
+	// Loads a scene of the few objects a script is wired to, as Unity's scene would give them.
+	public static void Scene(System.Action build)
+	{
+		Host.Reset();
+		PlayerPrefs.DeleteAll();
+		Host.AddScene(0, "Scene", build);
+		Host.Load("Scene");
+	}
+
 	// A head shot on each enemy, as a bullet delivers it.
 	public static void KillAll()
 	{
