@@ -1,5 +1,5 @@
 // Stand-in for the Unity host's own part (the player loop and the scene loader), used by the example
-// and the tests alone: the build list with a builder a scene, a first load, frames, input and prefabs.
+// and the tests alone: the build list with a builder a scene, loads, frames, input and prefabs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,18 +44,6 @@ namespace UnityEngine
 			builders[name] = build;
 		}
 
-		public static void SetScreen(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
-
-		// The first load, at once.
-		public static void Load(string name)
-		{
-			LoadNow(name);
-		}
-
 		public static void Frame(float seconds = 1 / 60f)
 		{
 			frame++;
@@ -96,7 +84,7 @@ namespace UnityEngine
 			{
 				string name = pendingLoad;
 				pendingLoad = null;
-				LoadNow(name);
+				Load(name);
 			}
 		}
 
@@ -160,7 +148,8 @@ namespace UnityEngine
 			pendingLoad = name;
 		}
 
-		static void LoadNow(string name)
+		// Empties the scene (not the prefabs) and builds the named one: the first load, or a requested one at the end of a frame.
+		public static void Load(string name)
 		{
 			foreach (GameObject g in scene.ToList()) Remove(g, false);
 			scene.Clear();

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public virtual string name { get; set; }
+		public string name;
 		internal bool destroyed;
 
 		// False for null and for a destroyed object, as in Unity.
@@ -131,8 +131,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() where T : class
 		{

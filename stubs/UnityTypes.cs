@@ -28,7 +28,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
@@ -88,7 +87,7 @@ namespace UnityEngine
 
 	public enum KeyCode { W, Escape }
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public struct RaycastHit
 	{
@@ -163,10 +162,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return new Touch { position = Host.touches[index] }; }
 	}
 
+	// The host's screen, a phone held sideways.
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 	}
 
 	public static class GUI
@@ -183,7 +183,6 @@ namespace UnityEngine
 
 		// The upper bound is excluded.
 		public static int Range(int min, int max) { return random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Mathf
