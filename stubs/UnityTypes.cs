@@ -202,8 +202,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
 		// As in Unity: a "One shot audio" object at the point plays the clip.
@@ -211,7 +209,7 @@ namespace UnityEngine
 		{
 			GameObject player = new GameObject("One shot audio");
 			player.transform.position = position;
-			player.AddComponent<AudioSource>().clip = clip;
+			player.AddComponent<AudioSource>();
 		}
 	}
 
