@@ -587,8 +587,7 @@ public class GameController : MonoBehaviour {
 	public void NextMission()
 	{
 		clickSound();
-		// The synchronous load starts before the async branch below.
-		Application.LoadLevel(Application.loadedLevel + 1);
+		// One load only: the named level async, or the next index for any other level.
 		if (asyncvar == null)
 		{
 			
@@ -624,6 +623,10 @@ public class GameController : MonoBehaviour {
 			else if(Application.loadedLevelName=="Level8")
 			{
 				LoadALevel("Level9");
+			}
+			else
+			{
+				Application.LoadLevel(Application.loadedLevel + 1);
 			}
 		}
 	}

@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static double time;
 		internal static int frame;
 		static bool loading;
-		static string pendingLoad;
+		static readonly Queue<string> pendingLoads = new Queue<string>();
 		static readonly Dictionary<int, string> buildList = new Dictionary<int, string>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -80,12 +80,7 @@ namespace UnityEngine
 
 			foreach (Object obj in destroyQueue.ToList()) Remove(obj);
 			destroyQueue.Clear();
-			if (pendingLoad != null)
-			{
-				string name = pendingLoad;
-				pendingLoad = null;
-				Load(name);
-			}
+			while (pendingLoads.Count > 0) Load(pendingLoads.Dequeue());
 		}
 
 		// Frames of 1/60 s for the given unscaled time.
@@ -128,7 +123,7 @@ namespace UnityEngine
 			draws.Clear();
 			time = 0;
 			frame = 0;
-			pendingLoad = null;
+			pendingLoads.Clear();
 			nextKeysUp.Clear();
 			nextFire = false;
 			nextTouches.Clear();
@@ -143,9 +138,10 @@ namespace UnityEngine
 			RequestLoad(buildList[index]);
 		}
 
+		// Each load asked for in a frame takes place at its end, in the order asked.
 		internal static void RequestLoad(string name)
 		{
-			pendingLoad = name;
+			pendingLoads.Enqueue(name);
 		}
 
 		// Empties the scene (not the prefabs) and builds the named one: the first load, or a requested one at the end of a frame.

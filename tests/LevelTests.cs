@@ -205,10 +205,13 @@ public class LevelTests
 		Assert.Equal(5, Application.loadedLevel);
 
 		game = Play.Start();
+		int builds = 0;
+		Host.AddScene(5, "Level2", () => { builds++; Level.Build(); });
 		game.NextMission();
 		Assert.True(game.LoadingCircle.activeSelf);
 		Host.Frame();
 		Assert.Equal("Level2", Application.loadedLevelName);
+		Assert.Equal(1, builds);
 	}
 
 	[Fact]
