@@ -253,7 +253,7 @@ public class GamePlayHelp : MonoBehaviour
                 fireDone = true;
                 // Marks the tutorial as seen. No timer jump here, because fire is the last step
                 // and myTimer soon passes 16.
-                PlayerPrefs.SetString("FirstTime", "False");
+                PlayerPrefs.SetString("FirstTimeInstall", "False");
                 gameResume();
 
             }

@@ -49,11 +49,11 @@ public class MenuTests
 		Host.Touch(new Vector2(640, 360));
 		Host.Run(1.1f);
 		Assert.Equal(0, Time.timeScale);
-		Assert.NotEqual("False", PlayerPrefs.GetString("FirstTime"));
+		Assert.NotEqual("False", PlayerPrefs.GetString("FirstTimeInstall"));
 		Host.Touch(new Vector2(1100, 60));
 		Host.Frame();
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal("False", PlayerPrefs.GetString("FirstTime"));
+		Assert.Equal("False", PlayerPrefs.GetString("FirstTimeInstall"));
 	}
 
 	[Fact]
