@@ -163,6 +163,7 @@ public class HealthHandler : MonoBehaviour {
                 if(armourHitsRemaining>=0 && IhaveArmour)
                 {
                     ArmourBarWidth.localScale = new Vector3(ArmourBarWidth.localScale.x - (ArmourBarWidth.localScale.x), ArmourBarWidth.localScale.y, ArmourBarWidth.localScale.z);
+                    armourHitsRemaining = -1;
                 }
                 else
                 {

@@ -94,6 +94,9 @@ public class CombatTests
 		Host.Frame();
 		Assert.Equal(0, Play.Bar("ArmourBarFG").localScale.x);
 		Assert.Equal(1, Play.Bar("HealthBar").localScale.x);
+		dog.transform.position = new Vector3(0, 0, 10);
+		Host.Run(1.1f);
+		Assert.Equal(0.917f, Play.Bar("HealthBar").localScale.x, 3);
 
 		Play.Start("Level8", () => PlayerPrefs.SetInt("ArmourEquipped", 5));
 		Handler().dogGO = new GameObject("Dog");
