@@ -149,6 +149,10 @@ public class Hit_Body: AS_BulletHiter
 
 	public void HeadShot()
 	{
+		if(gameObject.GetComponent<Hit_Body>().thisOneDead)
+		{
+			return;
+		}
 		if(GameObject.Find("ActionCamera"))
 		{
 			ActionCameraFound=true;
@@ -189,6 +193,10 @@ public class Hit_Body: AS_BulletHiter
 
 	public void SingleHitDeath()
 	{
+		if(gameObject.GetComponent<Hit_Body>().thisOneDead)
+		{
+			return;
+		}
 		if(PlayerPrefs.GetString("SoundOn")=="True" && GameController.PlayerHealth>20)
 		{
 			AudioSource.PlayClipAtPoint(VPs[Random.Range(0,VPs.Length)],GameObject.Find("Player").transform.position);
