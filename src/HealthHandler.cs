@@ -98,7 +98,7 @@ public class HealthHandler : MonoBehaviour {
             if (ArmourBarWidth.localScale.x > 0.05f && GameObject.FindGameObjectsWithTag("EnemyRoot").Length > 0)
             {
                 ArmourBarWidth.localScale = new Vector3(ArmourBarWidth.localScale.x - (ArmourSubtractFactor), ArmourBarWidth.localScale.y, ArmourBarWidth.localScale.z);
-                armourHealthText.text = string.Empty + armourHitsRemaining;
+                armourHealthText.text = "" + armourHitsRemaining;
                 armourHitsRemaining = armourHitsRemaining - 1;
 
                 if(ArmourBarWidth.localScale.x>0.1f && PlayerPrefs.GetString("SoundOn") == "True")

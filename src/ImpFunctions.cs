@@ -54,7 +54,7 @@ public class ImpFunctions : MonoBehaviour {
 		}
 		healthBar = GameObject.Find("HealthBar");
 		healthText = GameObject.Find("HealthText");
-		healthText.GetComponent<UnityEngine.UI.Text>().text = string.Empty + Round((healthBar.GetComponent<RectTransform>().localScale.x),1)*100 + "%";
+		healthText.GetComponent<UnityEngine.UI.Text>().text = "" + Round((healthBar.GetComponent<RectTransform>().localScale.x),1)*100 + "%";
 
 		if(PlayerPrefs.GetInt("ArmourEquipped")==0)
 		{
@@ -97,7 +97,7 @@ public class ImpFunctions : MonoBehaviour {
 		if(Input.GetKeyUp(KeyCode.W))
 		{sliderMoved();}
 
-		healthText.GetComponent<UnityEngine.UI.Text>().text = string.Empty + (int)((healthBar.GetComponent<RectTransform>().localScale.x)*100) + "%";
+		healthText.GetComponent<UnityEngine.UI.Text>().text = "" + (int)((healthBar.GetComponent<RectTransform>().localScale.x)*100) + "%";
 
 		// Each whole slider step maps to the same IndexZoom. Values below 1 leave the index
 		// unchanged. Step 12 is only reachable with gun 4.
@@ -150,7 +150,7 @@ public class ImpFunctions : MonoBehaviour {
 			gunScript.IndexZoom = 12;
 		}
 
-		ZoomLevel.GetComponent<UnityEngine.UI.Text>().text =  string.Empty + Round((zoomSlider.value/zoomDivisor),1) + "x";
+		ZoomLevel.GetComponent<UnityEngine.UI.Text>().text =  "" + Round((zoomSlider.value/zoomDivisor),1) + "x";
 
 	}
 
