@@ -72,7 +72,7 @@ public class GameController : MonoBehaviour {
 	public static bool prisonerDead = false;
 	public GameObject breakLockText;
 
-	AsyncOperation asyncvar;
+	AsyncOperation levelLoad;
 	public GameObject LoadingCircle;
 	public static bool FireActionCameraBullet = false;
 	public GameObject healthHandlerGO;
@@ -568,7 +568,7 @@ public class GameController : MonoBehaviour {
 		
 		// Skips the reload when an async load has already been started, so two loads do not run at
 		// once.
-		if (asyncvar == null)
+		if (levelLoad == null)
 		{
 			Application.LoadLevel(Application.loadedLevel);
 		}
@@ -578,7 +578,7 @@ public class GameController : MonoBehaviour {
 		AudioListener.pause = false;
 		clickSound();
 		
-		if (asyncvar == null)
+		if (levelLoad == null)
 		{
 			Application.LoadLevel("Store");
 		}
@@ -588,7 +588,7 @@ public class GameController : MonoBehaviour {
 	{
 		clickSound();
 		// One load only: the named level async, or the next index for any other level.
-		if (asyncvar == null)
+		if (levelLoad == null)
 		{
 			
 			LoadingCircle.SetActive(true);
@@ -764,7 +764,7 @@ public class GameController : MonoBehaviour {
 	}
 	public void LoadALevel(string name)
 	{
-		asyncvar = Application.LoadLevelAsync(name);
+		levelLoad = Application.LoadLevelAsync(name);
 		// Calling an IEnumerator method without StartCoroutine does not run its body; the load
 		// itself starts in LoadLevelAsync.
 		Load();
@@ -773,7 +773,7 @@ public class GameController : MonoBehaviour {
 	IEnumerator Load()
 	{
 		
-		yield return asyncvar;
+		yield return levelLoad;
 	}
 
 }
